@@ -1,4 +1,3 @@
-using Galmelio.Run;
 using Galmelio.Play.Rpg.Scene;
 
 namespace Galmelio.Play.Rpg
