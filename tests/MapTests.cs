@@ -19,6 +19,10 @@ public class MapTests
 
         // Inside the wall: no way there, only the turn toward the cursor.
         Assert.Single(PathFinder.CreatePath(336, 128, InGame.Player).List);
+
+        // Open floor between: 7 steps across and 63 up, then the turn.
+        InGame.Player.Moveto(224, 332);
+        Assert.Equal(71, PathFinder.CreatePath(252, 80, InGame.Player).List.Length);
     }
 
     static void AssertCursor(string icon, int x, int y)
@@ -38,6 +42,12 @@ public class MapTests
         AssertCursor("down_arrow", 496, 150);
         InGame.Map.AbsNpcs[1].IsEngaged = true;
         AssertCursor("Attack", 496, 150);
+
+        // Moved sideways only, half a window right of the player.
+        Play.Hover(300, 256);
+        Play.Hover(464, 256);
+        Assert.True(Pointer.IsActive);
+        Assert.Equal(0.5f, Pointer.DistanceToPlayer);
     }
 
     [Fact]

@@ -142,7 +142,7 @@ namespace Galmelio.Play.Rpg.Game
         /// <summary>
         /// Cursor Distance to the Player
         /// </summary>
-        public static float DistanceToPlayer { get { return new Vector2((X - InGame.Player.X) / GalmelioEdit.GameWindowWidth, (Y - InGame.Player.Y) / GalmelioEdit.GameWindowHeight).Length(); } }
+        public static float DistanceToPlayer { get { return new Vector2((float)(X - InGame.Player.X) / GalmelioEdit.GameWindowWidth, (float)(Y - InGame.Player.Y) / GalmelioEdit.GameWindowHeight).Length(); } }
         /// <summary>
         /// Is the Middle Button Triggered
         /// </summary>
@@ -220,7 +220,7 @@ namespace Galmelio.Play.Rpg.Game
 		/// <summary>
 		/// Is Cursor Moving
 		/// </summary>
-        public static bool IsActive { get { return gameMouse != null && X != lastX && Y != lastY; } }
+        public static bool IsActive { get { return gameMouse != null && (X != lastX || Y != lastY); } }
 
 		/// <summary>
 		/// Mouse Pointer Initiation

@@ -49,7 +49,7 @@ namespace Galmelio.Play.Rpg.Scene
             if(code.Length > 3) // codes need a prefix and at least one more character
             {
                 // Item GIFT CODE starts
-                if(code.ToUpper().Contains("GGI"))
+                if(code.ToUpper().StartsWith("GGI"))
                 {
                     foreach (var c in code.ToUpper().Remove(0,3).ToCharArray())
                     {
@@ -75,7 +75,7 @@ namespace Galmelio.Play.Rpg.Scene
                 }// end item
 
                 // Weapon GIFT CODE starts
-                if (code.ToUpper().Contains("NEO"))
+                if (code.ToUpper().StartsWith("NEO"))
                 {
                     foreach (var c in code.ToUpper().Remove(0, 3).ToCharArray())
                     {

@@ -53,7 +53,7 @@ namespace Galmelio.Play.Rpg.Scene
                     KeyValue = k;
                     InGame.System.SoundPlay(InData.System.DecisionSoundEffect);
                     Contents.ClearTexts();
-                    Contents.DrawText(key[0].ToString(), 1);
+                    Contents.DrawText(k.ToString(), 1);
                 }
             }
         }

@@ -22,6 +22,7 @@ namespace Galmelio.Play.Rpg.Utils
             X = x;
             Y = y;
             Parent = parent;
+            GScore = int.MaxValue;
             CalculateScore(parent);
         }
 
@@ -35,9 +36,9 @@ namespace Galmelio.Play.Rpg.Utils
             if (parent == null)
                 GScore = 0;
             else
-                if (GScore > parent.GScore + 1)
+                if (GScore > parent.GScore + Math.Abs(X - parent.X) + Math.Abs(Y - parent.Y))
                 {
-                    GScore = parent.GScore + 1;
+                    GScore = parent.GScore + Math.Abs(X - parent.X) + Math.Abs(Y - parent.Y);
                     Parent = parent;
                 }
             HScore = RemainingDistance();
