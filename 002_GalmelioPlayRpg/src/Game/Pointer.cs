@@ -288,7 +288,7 @@ namespace Galmelio.Play.Rpg.Game
 			if(!InGame.System.IsMouseOn || InGame.Player.IsGameFrozen) { gameMouse.Visible = false; return; }
 			// The 240 by SIZE strip at the top right is the menu button bar; a cursor touching it
 			// skips map handling and keeps its current visibility.
-			if(!Rectangle.Intersect(new Rectangle((int)X, (int)Y, 24, 24), new Rectangle(GalmelioEdit.GameWindowWidth - 240, 0, 240, SIZE)).IsEmpty)
+			if(!Rectangle.Intersect(new Rectangle(X, Y, 24, 24), new Rectangle(WEAPON_BOX, 0, 240, SIZE)).IsEmpty)
 				return;
 			gameMouse.Visible = true;
 			if(gameMouse == null) return;
@@ -449,9 +449,9 @@ namespace Galmelio.Play.Rpg.Game
         {
             //Builds starting and target points.
             //Jump the Player to Event Trigger Location
-            targetX = (int)(MapX / 4) * 4;
+            targetX = MapX / 4 * 4;
             // Snaps to a 4 pixel grid: MapX 37 becomes 36.
-            targetY = (int)(MapY / 4) * 4;
+            targetY = MapY / 4 * 4;
 
             if (mouseOverEventID > 0)
             {
@@ -565,32 +565,32 @@ namespace Galmelio.Play.Rpg.Game
 			}
 			
 			// Mouse Over Event Check
-            System.Collections.Generic.List<GameEvent> Evs = new System.Collections.Generic.List<GameEvent>();
+            System.Collections.Generic.List<GameEvent> hoveredEvents = new System.Collections.Generic.List<GameEvent>();
 			foreach(short i in InGame.Map.EventKeysToUpdate)
 			{
 				// Events with trigger 4 that are also Through can never be hovered.
 				if(InGame.Map.Events[i].Trigger == 4 && InGame.Map.Events[i].Through)
 					continue;
                 if (IsMouseOverEvent(InGame.Map.Events[i]))
-                    Evs.Add(InGame.Map.Events[i]);
+                    hoveredEvents.Add(InGame.Map.Events[i]);
             }
 
-            if (Evs.Count == 0)
+            if (hoveredEvents.Count == 0)
                 return;
             
-            GameEvent ev = Evs[0];
+            GameEvent ev = hoveredEvents[0];
 
             // Hovering an event makes the click walkable even over a blocked tile.
             isPassable = true;
-			Evs.RemoveAt(0);
-			foreach(GameEvent i in Evs)
+			hoveredEvents.RemoveAt(0);
+			foreach(GameEvent i in hoveredEvents)
             {
                 // The nearest event wins, except that any trigger 0 event replaces a trigger 1
                 // one.
                 if (DistanceFromMouse(i) < DistanceFromMouse(ev) || ( ev.Trigger == 1 && i.Trigger == 0))
                     ev = i;
             }
-			StartEvent(ev);
+			SetMouseOverEvent(ev);
 		}
 
 		/// <summary>
@@ -608,7 +608,7 @@ namespace Galmelio.Play.Rpg.Game
         /// Event at Mouse Settings
 		/// </summary>
 		/// <param name="ev">GameEvent being checked by conditions</param>
-        private static void StartEvent(GameEvent ev)
+        private static void SetMouseOverEvent(GameEvent ev)
         {
             // Enemies, and allies that are engaged, show the attack icon and are stored as
             // negative ids; everything else is a plain event.
@@ -630,11 +630,11 @@ namespace Galmelio.Play.Rpg.Game
 		/// </summary>
         private static bool IsMouseOverEvent(GameEvent ev)
         {
-            Rectangle CHECKev = new Rectangle(ev.X - ev.CollisionWidth / 2, ev.Y - ev.CollisionHeight, ev.CollisionWidth, ev.CollisionHeight);
+            Rectangle eventBox = new Rectangle(ev.X - ev.CollisionWidth / 2, ev.Y - ev.CollisionHeight, ev.CollisionWidth, ev.CollisionHeight);
 			// Tests the player's collision box placed at the cursor, so hovering is as loose as
 			// the player's size.
-			Rectangle CHECKpointer = new Rectangle(MapX - InGame.Player.CollisionWidth/2, MapY - InGame.Player.CollisionHeight, InGame.Player.CollisionWidth, InGame.Player.CollisionHeight);
-            return CHECKev.Intersects(CHECKpointer);
+			Rectangle pointerBox = new Rectangle(MapX - InGame.Player.CollisionWidth/2, MapY - InGame.Player.CollisionHeight, InGame.Player.CollisionWidth, InGame.Player.CollisionHeight);
+            return eventBox.Intersects(pointerBox);
         }
     }
 }
