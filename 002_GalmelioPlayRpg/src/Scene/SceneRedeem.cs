@@ -43,8 +43,7 @@ namespace Galmelio.Play.Rpg.Scene
 
         private void CheckRedeemCode(string code)
         {
-            int t = 0;
-            int j = 0;
+            int id = 0;
 
             if(code.Length > 3) // codes need a prefix and at least one more character
             {
@@ -53,24 +52,23 @@ namespace Galmelio.Play.Rpg.Scene
                 {
                     foreach (var c in code.ToUpper().Remove(0,3).ToCharArray())
                     {
-                        t += (c - 64);
-                        j++;
+                        id += (c - 64);
                     }
 
-                    if (t >= InData.Items.Length)
+                    if (id >= InData.Items.Length)
                     {
                         GamerServices.ShowMessage("Redeem code", "Wrong Code");
                         return;
                     }
 
-                    if (InGame.Party.ItemNumber(t) > 0)
+                    if (InGame.Party.ItemNumber(id) > 0)
                     {
                         GamerServices.ShowMessage("Redeem code", "You already have that item");
                         return;
                     }
 
-                    InGame.Party.GainItem(t, 1);
-                    GamerServices.ShowMessage("Redeem code", "You gain the " + InData.Items[t].Name);
+                    InGame.Party.GainItem(id, 1);
+                    GamerServices.ShowMessage("Redeem code", "You gain the " + InData.Items[id].Name);
                     return;
                 }// end item
 
@@ -79,24 +77,23 @@ namespace Galmelio.Play.Rpg.Scene
                 {
                     foreach (var c in code.ToUpper().Remove(0, 3).ToCharArray())
                     {
-                        t += (c - 64);
-                        j++;
+                        id += (c - 64);
                     }
 
-                    if (t >= InData.Weapons.Length)
+                    if (id >= InData.Weapons.Length)
                     {
                         GamerServices.ShowMessage("Redeem code", "Wrong Code");
                         return;
                     }
 
-                    if (InGame.Party.WeaponNumber(t) > 0)
+                    if (InGame.Party.WeaponNumber(id) > 0)
                     {
                         GamerServices.ShowMessage("Redeem code", "You already have that weapon");
                         return;
                     }
 
-                    InGame.Party.GainWeapon(t, 1);
-                    GamerServices.ShowMessage("Redeem code", "You gain the " + InData.Weapons[t].Name);
+                    InGame.Party.GainWeapon(id, 1);
+                    GamerServices.ShowMessage("Redeem code", "You gain the " + InData.Weapons[id].Name);
                     return;
                 }// end weapon
             }
