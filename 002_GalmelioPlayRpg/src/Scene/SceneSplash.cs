@@ -8,8 +8,8 @@ namespace Galmelio.Play.Rpg.Scene
     public class SceneSplash : SceneBase
     {
         Sprite logo;
-        int counter = 4;
-        int count = 0;
+        int fadeStep = 4;
+        int opacity = 0;
 
         public override void LoadSceneContent()
         {
@@ -30,15 +30,15 @@ namespace Galmelio.Play.Rpg.Scene
 
         public override void Update()
         {
-            count += counter;
-            count = (int)MathHelper.Clamp(count, 0, 255);
-            logo.Opacity = (byte)count;
+            opacity += fadeStep;
+            opacity = (int)MathHelper.Clamp(opacity, 0, 255);
+            logo.Opacity = (byte)opacity;
             if (logo.Opacity == 255)
             {
-                counter = -counter;
+                fadeStep = -fadeStep;
             }
 
-            if (count == 0)
+            if (opacity == 0)
             {
                 Dispose();
                 Main.Scene = new SceneStart();
