@@ -34,7 +34,7 @@ namespace Galmelio.Play.Rpg.Scene
 		/// Builds the menu so each entry shows the current setting; the order is diagonal movement,
 		/// refill, music, Exit.
 		/// </summary>
-		private WindowCommand commandwindow;
+		private WindowCommand commandWindow;
 		public override void LoadSceneContent()
 		{
             List<string> commands = new List<string>();
@@ -55,20 +55,20 @@ namespace Galmelio.Play.Rpg.Scene
 			commands.Add(EXIT);
 			// The 424 argument is passed to WindowCommand as is; the window is then centred on the
 			// game window and drawn at Z 9999, above the scene.
-			commandwindow = new WindowCommand(Graphics.Foreground, 424, commands);
-			commandwindow.X = GalmelioEdit.GameWindowCenterX - commandwindow.Width / 2;
-			commandwindow.Y = GalmelioEdit.GameWindowCenterY - commandwindow.Height / 2;
-			commandwindow.Z = 9999;
+			commandWindow = new WindowCommand(Graphics.Foreground, 424, commands);
+			commandWindow.X = GalmelioEdit.GameWindowCenterX - commandWindow.Width / 2;
+			commandWindow.Y = GalmelioEdit.GameWindowCenterY - commandWindow.Height / 2;
+			commandWindow.Z = 9999;
 		}
 		
 		public override void Dispose()
 		{
-			commandwindow.Dispose();
+			commandWindow.Dispose();
 		}
 
 		public override void Update()
 		{
-			commandwindow.Update();
+			commandWindow.Update();
 			// Cancel ends the fork but Update keeps running, so an Action pressed in the same
 			// frame is still handled.
 			if (CustomInput.Cancel)
@@ -85,49 +85,49 @@ namespace Galmelio.Play.Rpg.Scene
 
 				// The label under the cursor decides the action; each branch swaps the label in
 				// place and calls Refresh so the text matches the new state.
-				switch (commandwindow.Commands[commandwindow.Index])
+				switch (commandWindow.Commands[commandWindow.Index])
 				{
                     case NONDIAG_MOVE_OFF:
-                        commandwindow.Commands[commandwindow.Index] = NONDIAG_MOVE_ON;
+                        commandWindow.Commands[commandWindow.Index] = NONDIAG_MOVE_ON;
                         // The switch is inverted rather than set, so the label and the flag stay
                         // in step only if the label was right when the screen was built.
                         InGame.SwitchNonDiagonalMovement = !InGame.SwitchNonDiagonalMovement;
-                        commandwindow.Refresh();
+                        commandWindow.Refresh();
                         break;
                     case NONDIAG_MOVE_ON:
-                        commandwindow.Commands[commandwindow.Index] = NONDIAG_MOVE_OFF;
+                        commandWindow.Commands[commandWindow.Index] = NONDIAG_MOVE_OFF;
                         InGame.SwitchNonDiagonalMovement = !InGame.SwitchNonDiagonalMovement;
-                        commandwindow.Refresh();
+                        commandWindow.Refresh();
                         break;
 
                     case REFILL_ON:
-                        commandwindow.Commands[commandwindow.Index] = REFILL_OFF;
+                        commandWindow.Commands[commandWindow.Index] = REFILL_OFF;
 						InGame.AutoRefill = !InGame.AutoRefill;
-						commandwindow.Refresh();
+						commandWindow.Refresh();
 						break;
 
                     case REFILL_OFF:
-                        commandwindow.Commands[commandwindow.Index] = REFILL_ON;
+                        commandWindow.Commands[commandWindow.Index] = REFILL_ON;
                         InGame.AutoRefill = !InGame.AutoRefill;
-                        commandwindow.Refresh();
+                        commandWindow.Refresh();
                         break;
 
                     case MUSIC_ON:
-						commandwindow.Commands[commandwindow.Index] = MUSIC_OFF;
+						commandWindow.Commands[commandWindow.Index] = MUSIC_OFF;
 						// The song is stopped before the flag is cleared, so nothing keeps playing
 						// once music reads as off.
 						InGame.System.SongStop();
 						InGame.System.IsMusicOn = false;
-						commandwindow.Refresh();
+						commandWindow.Refresh();
 						break;
 
 					case MUSIC_OFF:
-						commandwindow.Commands[commandwindow.Index] = MUSIC_ON;
+						commandWindow.Commands[commandWindow.Index] = MUSIC_ON;
 						// The flag is set before SongPlay, so the request is made with music
 						// already marked on; the title loop is always what starts here.
 						InGame.System.IsMusicOn = true;
 						InGame.System.SongPlay(InData.System.TitleMusicLoop);
-						commandwindow.Refresh();
+						commandWindow.Refresh();
 						break;
 
 					case EXIT:
