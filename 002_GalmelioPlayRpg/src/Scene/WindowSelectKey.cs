@@ -28,12 +28,12 @@ namespace Galmelio.Play.Rpg.Scene
         {
             KeyboardState kState = Keyboard.GetState();
 
-            Keys[] key = kState.GetPressedKeys();
+            Keys[] pressedKeys = kState.GetPressedKeys();
 
-            if (key == null || key.Length == 0)
+            if (pressedKeys == null || pressedKeys.Length == 0)
                 return;
 
-            foreach(var k in key)
+            foreach(var k in pressedKeys)
             {
                 if (Input.IsTriggered(k))
                 {
