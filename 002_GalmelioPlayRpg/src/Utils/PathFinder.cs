@@ -183,9 +183,9 @@ namespace Galmelio.Play.Rpg.Utils
                 }
             }
 
-            MoveCommand remainingPath = new MoveCommand();
-            remainingPath.Code = GetDirectionToMouse();
-            moveRouteList.Add(remainingPath);
+            MoveCommand turnToMouse = new MoveCommand();
+            turnToMouse.Code = GetDirectionToMouse();
+            moveRouteList.Add(turnToMouse);
 
             moveRoute.List = moveRouteList.ToArray();
             return moveRoute;
