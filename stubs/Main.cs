@@ -84,6 +84,8 @@ namespace Galmelio.Run
                     // A message box shown in a frame keeps ticking: the frame is not entered again.
                     if (inFrame) return;
                     inFrame = true;
+                    // A closed message box leaves this window active but without the keyboard.
+                    if (ActiveForm == this && !Focused) Focus();
                     Action[] released = releases.ToArray();
                     Main.Update();
                     foreach (Action release in released) release();
