@@ -36,11 +36,14 @@ namespace Galmelio.Play.Rpg.Utils
             if (parent == null)
                 GScore = 0;
             else
-                if (GScore > parent.GScore + Math.Abs(X - parent.X) + Math.Abs(Y - parent.Y))
+            {
+                int throughParent = parent.GScore + Math.Abs(X - parent.X) + Math.Abs(Y - parent.Y);
+                if (GScore > throughParent)
                 {
-                    GScore = parent.GScore + Math.Abs(X - parent.X) + Math.Abs(Y - parent.Y);
+                    GScore = throughParent;
                     Parent = parent;
                 }
+            }
             HScore = RemainingDistance();
             FScore = GScore + HScore;
         }
